@@ -82,7 +82,7 @@ public class LHDataHandler
 			{
 				if(savedInfo[x,y] != null)
 				{
-					if(savedInfo[x,y].UnitType != eUnitType.Non)
+					if(savedInfo[x,y].UnitType != eUnitType.None)
 					{
 						//InitUnitInfo, LHUnitManager.cs
 						LHUnit.LHUnitInfo	unitInfo = new LHUnit.LHUnitInfo();

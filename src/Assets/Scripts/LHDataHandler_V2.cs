@@ -83,7 +83,7 @@ public class LHDataHandler_V2
 			{
 				if(savedInfo[x,y] != null)
 				{
-					if(savedInfo[x,y].UnitType != eUnitType.Non)
+					if(savedInfo[x,y].UnitType != eUnitType.None)
 					{
 						//InitUnitInfo, LHUnitManager.cs
 						LHUnit.LHUnitInfo	unitInfo = new LHUnit.LHUnitInfo();

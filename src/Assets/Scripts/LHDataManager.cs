@@ -83,7 +83,7 @@ public class LHDataManager
 			{
 				if(unitInfo[x,y] != null)
 				{
-					if(unitInfo[x,y].UnitType != eUnitType.Non)
+					if(unitInfo[x,y].UnitType != eUnitType.None)
 					{
 						LHUnitManager.SetUnitColor(unitInfo[x,y].UnitColor, unitInfo[x,y].UnitType);
 						pickingPlane.CreateUnit_GridPos(new LHPoint2D(x,y), unitInfo[x,y]);

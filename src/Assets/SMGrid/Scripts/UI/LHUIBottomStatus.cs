@@ -1,7 +1,6 @@
 using UnityEngine;
 
 
-using eUnitType = LHUnitManager.eUnitType;
 
 
 public class LHUIBottomStatus : MonoBehaviour

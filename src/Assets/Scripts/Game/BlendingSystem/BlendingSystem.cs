@@ -80,7 +80,7 @@ public class LHBlendingSystem : MonoBehaviour
 
                 int GrowCount = (int)unit.UnitInfo.UnitDirection - 1;
                 {
-                    if (cast_GrowSpread.GrowDirection == eDirectionEx.Vertical)
+                    if (cast_GrowSpread.GrowDirection == LHGrowSpread.eGrowDirection.Vertical)
                     {
                         for (int i = 0; i < GrowCount + 1; ++i)
                         {
@@ -171,7 +171,7 @@ public class LHBlendingSystem : MonoBehaviour
                 LHGrowSpread cast_GrowSpread = (LHGrowSpread)unit;
                 int GrowCount = (int)unit.UnitInfo.UnitDirection;
                 {
-                    if (cast_GrowSpread.GrowDirection == eDirectionEx.Vertical)
+                    if (cast_GrowSpread.GrowDirection == LHGrowSpread.eGrowDirection.Vertical)
                     {
 
                         this.SetColorToBlendSystem(new LHPoint2D(pos.x, pos.y - 1), unit.UnitInfo.UnitColor, eUnitDirection.Bottom);

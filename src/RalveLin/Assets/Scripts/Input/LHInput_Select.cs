@@ -358,7 +358,7 @@ public class LHInput_Select : MonoBehaviour {
 		Debug.Log("CreateUnitsFromGridInfo : " + unitInfo.GetLength(0) + "/" + unitInfo.GetLength(1));
 		for (int j = 0; j < unitInfo.GetLength(1); j++) {
 			for (int i = 0; i < unitInfo.GetLength(0); i++) {
-				if (unitInfo[i, j] != null && unitInfo[i, j].UnitType != eUnitType.DotNull) {
+				if (unitInfo[i, j] != null && unitInfo[i, j].UnitType != eUnitType.None) {
 					LHUnitManager.SetUnitColor(unitInfo[i, j].UnitColor, unitInfo[i, j].UnitType);
 
 					LHPoint2D _pos = new LHPoint2D(posToPaste.x + i, posToPaste.y + j);

@@ -1,0 +1,5 @@
+public struct LHStageInfo
+{
+	public int Index;
+	public bool IsClear;
+}

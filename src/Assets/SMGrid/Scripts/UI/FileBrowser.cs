@@ -1,0 +1,8 @@
+public class FileBrowser
+{
+	public enum eFileBrowserMode
+	{
+		Open,
+		Save,
+	}
+}

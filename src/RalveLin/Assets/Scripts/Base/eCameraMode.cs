@@ -1,0 +1,8 @@
+public enum eCameraMode
+{
+	Perspective,
+	Top,
+	Quarter,
+	InGameIso,
+	Max,
+}

@@ -1,0 +1,8 @@
+public enum eInputMode
+{
+	eCreateUnit,
+	eSelectUnit,
+	eBlocked,
+	eInGame,
+	eMax,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LHGridPanel : MonoBehaviour
+{
+	public int x;
+	public int y;
+}

@@ -1,0 +1,12 @@
+public enum eUnitType
+{
+	None = 0,
+	Disabled,
+	Colorable,
+	ColorSpread,
+	ColorRay,
+	ColorChange,
+	MultipleColorSpread,
+	Reflector,
+	GrowSpread,
+}
