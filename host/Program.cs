@@ -86,6 +86,7 @@ public class HostSession
 		switch (p[0])
 		{
 			case "cell": Click(CellToScreen(int.Parse(p[1]), int.Parse(p[2])), 0); break;
+			case "point": UnityEngine.Input.DeviceMousePosition = CellToScreen(int.Parse(p[1]), int.Parse(p[2])); Frames(1); break;
 			case "click": Click(new Vector3(Number(p[1]), Number(p[2]), 0f), 0); break;
 			case "move": UnityEngine.Input.DeviceMousePosition = new Vector3(Number(p[1]), Number(p[2]), 0f); Frames(1); break;
 			case "down": UnityEngine.Input.DeviceButtons[p.Length > 1 ? int.Parse(p[1]) : 0] = true; Frames(1); break;
@@ -155,7 +156,7 @@ public class HostSession
 	{
 		string[] parts = nameAndIndex.Split('#');
 		int index = parts.Length > 1 ? int.Parse(parts[1]) : 1;
-		GameObject found = EngineHost.Objects.Where(go => go.name == parts[0] && go.activeInHierarchy).Skip(index - 1).FirstOrDefault();
+		GameObject found = EngineHost.Objects.Where(go => go.name == parts[0] && go.activeInHierarchy && IsUI(go)).Skip(index - 1).FirstOrDefault();
 		if (found == null)
 			Console.WriteLine("no active object named " + nameAndIndex);
 		return found;
@@ -203,6 +204,11 @@ public class HostSession
 	public void PrintBoard()
 	{
 		LHGridPreFab grid = FindComponent<LHGridPreFab>();
+		if (grid == null || grid._GridData == null)
+		{
+			Console.WriteLine("no board in this scene");
+			return;
+		}
 		LHUnit[,] data = grid._GridData;
 		int width = data.GetLength(0), height = data.GetLength(1);
 		Console.WriteLine("board " + width + "x" + height + ": blended tile colours, row y=" + (height - 1) + " first");
@@ -239,12 +245,17 @@ public class HostSession
 		Console.WriteLine("colorable units complete: " + complete + "/" + colorable + (colorable > 0 && complete == colorable ? " (all complete)" : ""));
 	}
 
+	static bool IsUI(GameObject go)
+	{
+		return go.GetComponent<UIRect>() != null || go.GetComponent<UIButton>() != null || go.GetComponent<UIToggle>() != null
+			|| go.GetComponent<UIInput>() != null || go.GetComponent<UIPopupList>() != null;
+	}
+
 	public void PrintUI()
 	{
 		foreach (GameObject go in EngineHost.Objects)
 		{
-			if (!go.activeInHierarchy || go.GetComponent<UIRect>() == null && go.GetComponent<UIButton>() == null && go.GetComponent<UIToggle>() == null
-				&& go.GetComponent<UIInput>() == null && go.GetComponent<UIPopupList>() == null)
+			if (!go.activeInHierarchy || !IsUI(go))
 				continue;
 			string line = "ui " + go.name;
 			if (go.GetComponent<UILabel>() is UILabel label) line += " text='" + label.text + "'";

@@ -266,7 +266,7 @@ static class Scenes
 			LHUIUnitSelectInfo info = button.AddComponent<LHUIUnitSelectInfo>();
 			info.UnitInfo.UnitType = type;
 			info.UnitInfo.IsMovable = type == eUnitType.ColorSpread;
-			info.UnitInfo.IsRotatable = type >= eUnitType.ColorRay && type != eUnitType.ColorSpread;
+			info.UnitInfo.IsRotatable = type >= eUnitType.ColorRay;
 			info.UnitInfo.UnitDirection = type >= eUnitType.ColorRay ? eUnitDirection.Left : eUnitDirection.None;
 			info.m_Variations = new[] { Button(type + "Variation", button.transform, null, null, false) };
 			unitSelect.m_Buttons[i] = button;
@@ -309,11 +309,11 @@ static class Scenes
 		inGame.StageIndex = Widget<UILabel>("StageIndex", inGameRoot);
 		inGame.BuildNumber = Widget<UILabel>("BuildNumber", inGameRoot);
 		inGame.WorldMapCall = Button("WorldMapCall", inGameRoot, inGame, "OnClickWorldMapCall").GetComponent<UIButton>();
-		inGame.WorldMap = Widget<LHWorldMap>("WorldMap", inGameRoot);
+		inGame.WorldMap = Widget<UISprite>("WorldMap", inGameRoot).gameObject.AddComponent<LHWorldMap>();
 		Button("WorldMapCancel", inGame.WorldMap.transform, inGame, "OnWorldMapCancel");
 		inGame.BGMOnOffButton = OnOffButton("BGM", inGameRoot);
 		inGame.SoundOnOffButton = OnOffButton("Sound", inGameRoot);
-		inGame.ExitMenu = Widget<LHUIExitMenu>("ExitMenu", inGameRoot);
+		inGame.ExitMenu = Widget<UISprite>("ExitMenu", inGameRoot).gameObject.AddComponent<LHUIExitMenu>();
 		Button("Yes", inGame.ExitMenu.transform, inGame.ExitMenu, "OnClickYes");
 		Button("No", inGame.ExitMenu.transform, inGame.ExitMenu, "OnClickNo");
 		inGame.BlackCurtain = Widget<LHFadeOut>("BlackCurtain", inGameRoot);
@@ -348,7 +348,7 @@ static class Scenes
 
 	static LHUIOnOffButton OnOffButton(string name, Transform parent)
 	{
-		LHUIOnOffButton onOff = Widget<LHUIOnOffButton>(name, parent);
+		LHUIOnOffButton onOff = Widget<UISprite>(name, parent).gameObject.AddComponent<LHUIOnOffButton>();
 		onOff.OnOffFlag = true;
 		onOff.OnButton = Button(name + "_On", onOff.transform, onOff, "OnClick").GetComponent<UIButton>();
 		onOff.OffButton = Button(name + "_Off", onOff.transform, onOff, "OnClick").GetComponent<UIButton>();
