@@ -10,11 +10,17 @@ public sealed class Play : IDisposable
 {
 	readonly StringWriter m_Output = new StringWriter();
 	readonly TextWriter m_Console = Console.Out;
-	public readonly string DataDir = Directory.CreateTempSubdirectory("colorblend").FullName;
+	public readonly string DataDir;
 	public readonly HostSession Session;
+	readonly bool m_OwnsDataDir;
 
-	public Play(string args = "--mode Editor")
+	// prefs: PlayerPrefs lines to start with; dataDir: a folder kept from an earlier run.
+	public Play(string args = "--mode Editor", string prefs = null, string dataDir = null)
 	{
+		m_OwnsDataDir = dataDir == null;
+		DataDir = dataDir ?? Directory.CreateTempSubdirectory("colorblend").FullName;
+		if (prefs != null)
+			File.WriteAllText(Path.Combine(DataDir, "PlayerPrefs.txt"), prefs.Replace(' ', '\n'));
 		Console.SetOut(m_Output);
 		Session = new HostSession(HostOptions.Parse((args + " --data " + DataDir).Split(' ', StringSplitOptions.RemoveEmptyEntries)));
 	}
@@ -35,6 +41,14 @@ public sealed class Play : IDisposable
 		return null;
 	}
 
+	public static GameObject Active(string name)
+	{
+		foreach (GameObject go in EngineHost.Objects)
+			if (go.name == name && go.activeInHierarchy)
+				return go;
+		return null;
+	}
+
 	public static LHUnit Unit(int x, int y)
 	{
 		return Find<LHGridPreFab>().GetUnit(new LHPoint2D(x, y));
@@ -48,6 +62,7 @@ public sealed class Play : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(m_Console);
-		Directory.Delete(DataDir, true);
+		if (m_OwnsDataDir)
+			Directory.Delete(DataDir, true);
 	}
 }
