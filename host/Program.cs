@@ -189,7 +189,7 @@ public class HostSession
 			if (control.Kind == "Button" && control.Text.Replace('\n', ' ').StartsWith(caption))
 			{
 				GUI.PendingClick = new Vector2(control.Rect.x + control.Rect.width / 2f, control.Rect.y + control.Rect.height / 2f);
-				Frames(1);
+				Frames(2);
 				return;
 			}
 		Console.WriteLine("no GUI button " + caption);

@@ -25,6 +25,8 @@ public sealed class Play : IDisposable
 		Session = new HostSession(HostOptions.Parse((args + " --data " + DataDir).Split(' ', StringSplitOptions.RemoveEmptyEntries)));
 	}
 
+	public string Output => m_Output.ToString();
+
 	public string Run(params string[] commands)
 	{
 		int start = m_Output.GetStringBuilder().Length;
@@ -53,6 +55,8 @@ public sealed class Play : IDisposable
 	{
 		return Find<LHGridPreFab>().GetUnit(new LHPoint2D(x, y));
 	}
+
+	public static string StageIndex => Find<LHUIInGame>().StageIndex.text;
 
 	public static eUnitColor Tile(int x, int y)
 	{
