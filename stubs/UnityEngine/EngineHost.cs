@@ -1,7 +1,6 @@
 // Stand-in for Unity: the player loop that the host drives (scene load, Awake/Start order, FixedUpdate, Update,
 // coroutines, animators, OnGUI, end-of-frame destroys) and what Unity's serializer does to a component's fields on load.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -174,13 +173,15 @@ namespace UnityEngine
 						if (value == null)
 							field.SetValue(target, Array.CreateInstance(element, 0));
 						else if (IsSerializableClass(element))
-							foreach (int i in IndexesOf((Array)value))
+						{
+							Array array = (Array)value;
+							for (int i = 0; i < array.Length; i++)
 							{
-								Array array = (Array)value;
 								if (array.GetValue(i) == null)
 									array.SetValue(Activator.CreateInstance(element), i);
 								FillSerializedFields(array.GetValue(i), depth + 1);
 							}
+						}
 					}
 					else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
 					{
@@ -198,12 +199,6 @@ namespace UnityEngine
 					}
 				}
 			}
-		}
-
-		static IEnumerable<int> IndexesOf(Array array)
-		{
-			for (int i = 0; i < array.Length; i++)
-				yield return i;
 		}
 
 		static bool IsSerializableClass(Type type)
