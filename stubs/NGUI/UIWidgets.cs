@@ -5,8 +5,6 @@ public class UIRect : MonoBehaviour
 {
 	public class AnchorPoint
 	{
-		public Transform target;
-		public float relative;
 		public int absolute;
 	}
 

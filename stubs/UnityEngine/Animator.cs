@@ -23,7 +23,6 @@ namespace UnityEngine
 		internal void AddClip(string trigger, AnimationClip clip) { m_ClipsByTrigger[trigger] = clip; }
 
 		public void SetBool(string name, bool value) { m_Parameters[name] = value; }
-		public bool GetBool(string name) { return m_Parameters.TryGetValue(name, out object v) && (bool)v; }
 
 		public void SetTrigger(string name)
 		{
@@ -58,18 +57,15 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool loop;
-		public bool isPlaying { get; private set; }
 
 		// The sound device: one line naming the source.
 		public void Play()
 		{
-			isPlaying = true;
 			System.Console.WriteLine("[Sound] " + gameObject.name);
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
 			System.Console.WriteLine("[Sound] " + gameObject.name + " stopped");
 		}
 	}

@@ -121,21 +121,11 @@ namespace UnityEngine
 	public class WWW
 	{
 		public byte[] bytes { get; }
-		public string error { get; }
 		public bool isDone => true;
 
 		public WWW(string url)
 		{
-			string path = url.StartsWith("file://") ? url.Substring(7) : url;
-			try
-			{
-				bytes = File.ReadAllBytes(path);
-			}
-			catch (IOException e)
-			{
-				error = e.Message;
-				bytes = new byte[0];
-			}
+			bytes = File.ReadAllBytes(url.StartsWith("file://") ? url.Substring(7) : url);
 		}
 	}
 }

@@ -93,7 +93,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 
 		public T GetComponent<T>() where T : class
 		{
@@ -136,11 +135,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal bool HasMessage(string name)
-		{
-			return FindMessage(GetType(), name) != null;
-		}
-
 		internal void Invoke(string name)
 		{
 			MethodInfo method = FindMessage(GetType(), name);
@@ -164,11 +158,6 @@ namespace UnityEngine
 			m_Coroutines.Add(coroutine);
 			coroutine.Step(this);
 			return coroutine;
-		}
-
-		public void StopAllCoroutines()
-		{
-			m_Coroutines.Clear();
 		}
 	}
 

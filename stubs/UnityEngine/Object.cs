@@ -40,11 +40,6 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		// A prefab is made fresh by its builder; a material is copied.
 		public static Object Instantiate(Object original)
 		{

@@ -19,10 +19,7 @@ namespace UnityEngine
 			m_TextureScales = new Dictionary<string, Vector2>(source.m_TextureScales);
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
 		public void SetColor(string propertyName, Color color) { m_Colors[propertyName] = color; }
-		public Color GetColor(string propertyName) { return m_Colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { m_TextureScales[propertyName] = scale; }
 	}
 
@@ -48,7 +45,6 @@ namespace UnityEngine
 		}
 
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
 	}
 
 	public class ParticleSystem : Component { }

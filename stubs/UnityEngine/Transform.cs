@@ -39,13 +39,6 @@ namespace UnityEngine
 				EngineHost.AwakeHierarchy(gameObject);
 		}
 
-		public int childCount => m_Children.Count;
-
-		public Transform GetChild(int index)
-		{
-			return m_Children[index];
-		}
-
 		public Vector3 position
 		{
 			get { return m_Parent == null ? localPosition : m_Parent.TransformPoint(localPosition); }
