@@ -283,7 +283,13 @@ public static class Program
 		HostSession session = new HostSession(HostOptions.Parse(args));
 		string line;
 		while (!session.HasQuit && (line = Console.ReadLine()) != null)
-			session.Execute(line);
+		{
+			try { session.Execute(line); }
+			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+			{
+				Console.WriteLine("host: cannot read the arguments of '" + line.Trim() + "'");
+			}
+		}
 		Console.WriteLine("host: " + (session.HasQuit ? "the game quit" : "end of input"));
 		return 0;
 	}

@@ -16,7 +16,10 @@ public class EventDelegate
 	public static void Execute(List<EventDelegate> list)
 	{
 		foreach (EventDelegate del in list.ToArray())
-			del.mCallback();
+		{
+			try { del.mCallback(); }
+			catch (System.Exception e) { EngineHost.LogException(e); }
+		}
 	}
 }
 
