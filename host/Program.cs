@@ -85,8 +85,8 @@ public class HostSession
 		string rest = p.Length > 2 ? string.Join(" ", p.Skip(2)) : "";
 		switch (p[0])
 		{
-			case "cell": Click(CellToScreen(int.Parse(p[1]), int.Parse(p[2])), 0); break;
-			case "point": UnityEngine.Input.DeviceMousePosition = CellToScreen(int.Parse(p[1]), int.Parse(p[2])); Frames(1); break;
+			case "cell": if (Board() != null) Click(CellToScreen(int.Parse(p[1]), int.Parse(p[2])), 0); break;
+			case "point": if (Board() != null) { UnityEngine.Input.DeviceMousePosition = CellToScreen(int.Parse(p[1]), int.Parse(p[2])); Frames(1); } break;
 			case "click": Click(new Vector3(Number(p[1]), Number(p[2]), 0f), 0); break;
 			case "move": UnityEngine.Input.DeviceMousePosition = new Vector3(Number(p[1]), Number(p[2]), 0f); Frames(1); break;
 			case "down": UnityEngine.Input.DeviceButtons[p.Length > 1 ? int.Parse(p[1]) : 0] = true; Frames(1); break;
@@ -116,6 +116,16 @@ public class HostSession
 		foreach (GameObject go in EngineHost.Objects)
 			if (go.GetComponent<T>() is T found)
 				return found;
+		return null;
+	}
+
+	// The scene's grid, or null with a message where it has none.
+	static LHGridPreFab Board()
+	{
+		LHGridPreFab grid = FindComponent<LHGridPreFab>();
+		if (grid != null && grid._GridData != null)
+			return grid;
+		Console.WriteLine("no board in this scene");
 		return null;
 	}
 
@@ -179,6 +189,11 @@ public class HostSession
 		GameObject go = FindActive(name);
 		if (go == null)
 			return;
+		if (go.GetComponent<T>() == null)
+		{
+			Console.WriteLine(name + " has no " + typeof(T).Name);
+			return;
+		}
 		action(go.GetComponent<T>());
 		Frames(1);
 	}
@@ -203,12 +218,9 @@ public class HostSession
 
 	public void PrintBoard()
 	{
-		LHGridPreFab grid = FindComponent<LHGridPreFab>();
-		if (grid == null || grid._GridData == null)
-		{
-			Console.WriteLine("no board in this scene");
+		LHGridPreFab grid = Board();
+		if (grid == null)
 			return;
-		}
 		LHUnit[,] data = grid._GridData;
 		int width = data.GetLength(0), height = data.GetLength(1);
 		Console.WriteLine("board " + width + "x" + height + ": blended tile colours, row y=" + (height - 1) + " first");

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,11 @@ public class EditorRuleTests
 		Assert.Equal(eUnitType.ColorSpread, Play.Unit(5, 5).UnitInfo.UnitType);
 		Assert.Equal(eUnitColor.Blue, Play.Unit(6, 7).UnitInfo.UnitColor);
 		Assert.NotNull(Play.Unit(1, 1));
+
+		play.Run("key X", "point 2 3", "key V");
+		Assert.True(Play.Unit(1, 1) == null);
+		Assert.Equal(eUnitType.ColorSpread, Play.Unit(2, 3).UnitInfo.UnitType);
+		Assert.Equal(eUnitType.Colorable, Play.Unit(3, 5).UnitInfo.UnitType);
 	}
 
 	[Fact]
@@ -46,8 +52,8 @@ public class EditorRuleTests
 		string path = Path.Combine(play.DataDir, "v3.cpd");
 		LHCamera camera = Play.Find<LHCamera>();
 		play.Run("press MultipleColorSpread", "press White", "press RayDir2", "press RayColor2", "press Marine", "cell 6 2");
-		LHCameraInfo saved = new LHCameraInfo { Position = new Vector3(1f, 2f, 3f), Rotation = Quaternion.Euler(30f, 60f, 0f), IsOrthographic = true, OrthographicSize = 4f };
-		LHDataHandler_V3 handler = Play.Find<LHTopUI>().DataHandlerV3;
+		LHCameraInfo saved = new LHCameraInfo { CameraMode = eCameraMode.InGameIso, Position = new Vector3(1f, 2f, 3f), Rotation = Quaternion.Euler(30f, 60f, 0f), IsOrthographic = true, OrthographicSize = 4f };
+		LHDataHandler_V3 handler = new LHDataHandler_V3();
 		handler.SaveToFile(path, Play.Find<LHGridPreFab>()._GridData, saved);
 
 		play.Run("press New");
@@ -59,9 +65,32 @@ public class EditorRuleTests
 		Assert.Equal(eUnitColor.Marine, info.MultipleColors[1]);
 		Assert.True(info.IsRotatable);
 		LHCameraInfo loaded = camera.GetCameraInfo(eCameraMode.InGameIso);
+		Assert.Equal(eCameraMode.InGameIso, loaded.CameraMode);
 		Assert.Equal(3f, loaded.Position.z);
 		Assert.Equal(60f, loaded.Rotation.eulerAngles.y, 3);
 		Assert.Equal(4f, camera.GetComponent<Camera>().orthographicSize);
+	}
+
+	[Fact]
+	public void ShiftingMovesEveryUnitOneCellAndDropsWhatLeavesTheGrid()
+	{
+		using Play play = new Play();
+		LHGridPreFab grid = Play.Find<LHGridPreFab>();
+		play.Run("press ColorSpread", "press Red", "cell 0 0", "cell 9 0");
+		LHUnit unit = Play.Unit(0, 0);
+
+		grid.ShiftAllUnitToRight();
+		Assert.True(Play.Unit(0, 0) == null);
+		Assert.Same(unit, Play.Unit(1, 0));
+		Assert.Single(Play.Find<LHUnitManager>().GetUnitList());
+		grid.ShiftAllUnitToUp();
+		Assert.True(Play.Unit(1, 0) == null);
+		grid.ShiftAllUnitToLeft();
+		Assert.True(Play.Unit(1, 1) == null);
+		grid.ShiftAllUnitToDown();
+		Assert.Same(unit, Assert.Single(grid._GridData.Cast<LHUnit>(), u => u != null));
+		Assert.Equal(0, unit.PosInGrid.x + unit.PosInGrid.y);
+		Assert.Equal(new Vector3(0.5f, 0f, 0.5f), unit.transform.localPosition);
 	}
 
 	[Fact]

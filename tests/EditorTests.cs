@@ -9,7 +9,9 @@ public class EditorTests
 	{
 		using Play play = new Play();
 		LHUIUnitSelect select = Play.Find<LHUIUnitSelect>();
+		new GameObject("SecondCreateInput").AddComponent<LHInput_Create>();
 		play.Run("type SizeX 3", "press ColorRay");
+		Assert.DoesNotContain("[Error]", play.Output);
 
 		Assert.Equal(eUnitType.ColorRay, LHInput_Create.NowCreateUnitInfo.UnitType);
 		Assert.True(select.RotatableCheck.value);
@@ -48,6 +50,10 @@ public class EditorTests
 			for (int y = 5; y <= 7; y++)
 				Assert.Equal(eUnitType.Colorable, Play.Unit(x, y).UnitInfo.UnitType);
 		Assert.True(Play.Unit(8, 5) == null && Play.Unit(6, 8) == null);
+
+		Assert.Contains("Create has no UIInput", play.Run("cell 9 8", "type Create 2"));
+		Assert.NotNull(Play.Unit(9, 9));
+		Assert.Equal(12, Play.Find<LHUnitManager>().GetUnitList().Count);
 	}
 
 	[Fact]
@@ -62,10 +68,13 @@ public class EditorTests
 		play.Run("key R", "key C", "point 1 6", "key V");
 		Assert.Equal(eUnitDirection.Top, Play.Unit(1, 1).UnitInfo.UnitDirection);
 		Assert.Equal(eUnitDirection.Top, Play.Unit(1, 6).UnitInfo.UnitDirection);
+		Assert.True(Play.Unit(1, 6).UnitInfo.IsRotatable);
 
-		play.Run("key LeftControl X", "point 7 7", "key LeftControl V");
+		play.Run("key LeftControl X", "cell 1 6", "point 7 7");
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(play.Run("key LeftControl V"), "posToPaste"));
 		Assert.True(Play.Unit(1, 1) == null);
 		Assert.Equal(eUnitType.ColorRay, Play.Unit(7, 7).UnitInfo.UnitType);
+		Assert.NotNull(Play.Unit(1, 6));
 
 		play.Run("point 2 0", "down", "point 4 2", "up");
 		Assert.Same(Play.Unit(3, 1), Assert.Single(select.m_NowSelectedObjects));

@@ -37,6 +37,17 @@ public class GameTests
 	}
 
 	[Fact]
+	public void G2_MovableGrowAndColourChangeUnitsSwapToo()
+	{
+		using Play play = new Play("--mode Game", OnStage + 3);
+		LHUnit grow = Play.Unit(6, 6);
+		grow.UnitInfo.IsMovable = Play.Unit(3, 3).UnitInfo.IsMovable = true;
+
+		Assert.Contains("[Sound] SetDown", play.Run("cell 6 6", "cell 3 3", "wait 0.6"));
+		Assert.Same(grow, Play.Unit(3, 3));
+	}
+
+	[Fact]
 	public void G2_TappingTheSameUnitAFixedUnitOrNothingDropsTheSelection()
 	{
 		using Play play = new Play("--mode Game");

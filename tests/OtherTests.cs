@@ -8,7 +8,7 @@ public class OtherTests
 	public void O1_CISceneLoadsMainSceneAfterOneSecond()
 	{
 		using Play play = new Play("--scene CIScene --mode Editor");
-		play.Run("wait 0.9");
+		Assert.Contains("no board in this scene", play.Run("cell 2 2", "wait 0.9"));
 		Assert.Null(Play.Find<LHProcess>());
 
 		play.Run("wait 0.2", "press ColorSpread", "press Red", "cell 2 2");

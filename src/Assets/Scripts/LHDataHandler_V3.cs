@@ -8,7 +8,7 @@ using UnityEngine;
 public class LHDataHandler_V3
 {
 	public LHUnit.LHUnitInfo_ToSave_V2[,] SavedGridInfo;
-	public LHCameraInfo_ToSave CameraInfo;
+	public LHCameraInfo_ToSave CameraInfo = new LHCameraInfo_ToSave();
 
 	public void SaveToFile(string filePath, LHUnit[,] units, LHCameraInfo cameraInfo)
 	{

@@ -95,7 +95,10 @@ public class LHGridPreFab : MonoBehaviour
             GridData[pos.x, pos.y] = unit;
 
             if (unit != null)
+            {
                 unit.PosInGrid = pos;
+                unit.transform.localPosition = PickingPlane.GetUnitPosInGridPos(pos);
+            }
 
             return true;
         }
@@ -104,7 +107,7 @@ public class LHGridPreFab : MonoBehaviour
 
     public bool SetUnitToGrid(LHPoint2D pos, LHUnit unit)
     {
-        if (GridData[pos.x, pos.y] == null)
+        if (CheckMainGridRange(pos) && GridData[pos.x, pos.y] == null)
         {
             unit.PosInGrid = pos;
             GridData[pos.x, pos.y] = unit;
@@ -128,7 +131,10 @@ public class LHGridPreFab : MonoBehaviour
         {
             for (Int32 x = GridData.GetLength(0) - 1; x > 0; x--)
             {
-                GridData[x, y] = GridData[x - 1, y];
+                if (GridData[x, y])
+                    PickingPlane.m_UnitManager.RemoveUnit(GridData[x, y]);
+                SetGrid(new LHPoint2D(x, y), GridData[x - 1, y], true);
+                GridData[x - 1, y] = null;
             }
         }
     }
@@ -139,7 +145,10 @@ public class LHGridPreFab : MonoBehaviour
         {
             for (Int32 x = GridData.GetLength(0) - 1; x >= 0; x--)
             {
-                GridData[x, y] = GridData[x, y - 1];
+                if (GridData[x, y])
+                    PickingPlane.m_UnitManager.RemoveUnit(GridData[x, y]);
+                SetGrid(new LHPoint2D(x, y), GridData[x, y - 1], true);
+                GridData[x, y - 1] = null;
             }
         }
     }
@@ -150,7 +159,10 @@ public class LHGridPreFab : MonoBehaviour
         {
             for (Int32 x = 0; x < GridData.GetLength(0) - 1; x++)
             {
-                GridData[x, y] = GridData[x + 1, y];
+                if (GridData[x, y])
+                    PickingPlane.m_UnitManager.RemoveUnit(GridData[x, y]);
+                SetGrid(new LHPoint2D(x, y), GridData[x + 1, y], true);
+                GridData[x + 1, y] = null;
             }
         }
     }
@@ -161,7 +173,10 @@ public class LHGridPreFab : MonoBehaviour
         {
             for (Int32 x = 0; x <= GridData.GetLength(0) - 1; x++)
             {
-                GridData[x, y] = GridData[x, y + 1];
+                if (GridData[x, y])
+                    PickingPlane.m_UnitManager.RemoveUnit(GridData[x, y]);
+                SetGrid(new LHPoint2D(x, y), GridData[x, y + 1], true);
+                GridData[x, y + 1] = null;
             }
         }
     }

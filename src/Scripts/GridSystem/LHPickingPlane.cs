@@ -123,7 +123,7 @@ public class LHPickingPlane : MonoBehaviour
 			if (_isSetted == false)
 			{
 				Debug.LogError("_isSetted == false\n");
-				UnityEngine.Object.DestroyImmediate(newUnit);
+				m_UnitManager.RemoveUnit(newUnit);
 				return null;
 			}
 

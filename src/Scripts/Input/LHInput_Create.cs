@@ -41,7 +41,7 @@ public class LHInput_Create : MonoBehaviour
     {
         for (eUnitType type = eUnitType.None; (int)type < 12; type++)
         {
-            m_UnitDirectionSaved.Add(type, eUnitDirection.None);
+            m_UnitDirectionSaved[type] = eUnitDirection.None;
         }
 
         NowCreateUnitInfo.UnitType = eUnitType.ColorSpread;

@@ -19,8 +19,9 @@ public class LHGrowSpread : LHUnit
 	public GameObject TopBottomArrow;
 	public GameObject LeftRightArrow;
 
-	void Awake()
+	protected override void Awake()
 	{
+		base.Awake();
 		AnimatorForGrow = GetComponent<Animator>();
 	}
 

@@ -146,7 +146,7 @@ public class LHUnit : MonoBehaviour
 	private LHUnitAnimator UnitAnimator;
 
 
-	void Awake()
+	protected virtual void Awake()
 	{
 		UnitAnimator = GetComponent<LHUnitAnimator>();
 	}

@@ -7,8 +7,9 @@ public class LHUnitColorChange : LHUnit
 
 	public Animator			AnimatorForFlip;
 
-	void Awake()
+	protected override void Awake()
 	{
+		base.Awake();
 		AnimatorForFlip = GetComponent<Animator>();
 	}
 

@@ -78,7 +78,7 @@ public class LHUIUnitSelect : MonoBehaviour
 	{
 		foreach( GameObject go in m_Buttons )
 		{
-			LHUIUnitSelectInfo info = go.GetComponent<LHUIUnitSelectInfo>();
+			LHUIUnitSelectInfo info = go ? go.GetComponent<LHUIUnitSelectInfo>() : null;
 			if( info )
 				info.CloseVariations();
 		}

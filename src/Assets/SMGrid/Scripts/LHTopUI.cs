@@ -63,8 +63,9 @@ public class LHTopUI : MonoBehaviour
 	
 	bool CheckCreateSize()
 	{
-		int sizeX = int.Parse(m_CreateSizeX.value);
-		int sizeY = int.Parse(m_CreateSizeY.value);
+		int sizeX, sizeY;
+		int.TryParse(m_CreateSizeX.value, out sizeX);
+		int.TryParse(m_CreateSizeY.value, out sizeY);
 		
 		// Set to 1, 1 and return false;
 		if( sizeX <= 0 || sizeY <= 0)
@@ -414,21 +415,21 @@ public class LHTopUI : MonoBehaviour
 		// cut
 		// ctrl + x
 		else if (Input.GetKeyUp(KeyCode.X) ||
-		         Input.GetKey(KeyCode.LeftControl) && Input.GetKeyDown(KeyCode.X))
+		         Input.GetKey(KeyCode.LeftControl) && Input.GetKeyUp(KeyCode.X))
 		{
 			CutSelectedObject();
 		}
 		// copy
 		// ctrl + c
 		else if (Input.GetKeyUp(KeyCode.C) ||
-		         Input.GetKey(KeyCode.LeftControl) && Input.GetKeyDown(KeyCode.C))
+		         Input.GetKey(KeyCode.LeftControl) && Input.GetKeyUp(KeyCode.C))
 		{
 			CopySelectedObject();
 		}
 		// paste
 		// ctrl + v
 		else if (Input.GetKeyUp(KeyCode.V) ||
-		         Input.GetKey(KeyCode.LeftControl) && Input.GetKeyDown(KeyCode.V))
+		         Input.GetKey(KeyCode.LeftControl) && Input.GetKeyUp(KeyCode.V))
 		{
 			PasteSelectedObject();
 		}

@@ -38,6 +38,7 @@ public class LHCameraInfo_ToSave {
 	}
 
 	public void CopyFrom(LHCameraInfo info) {
+		CameraMode = info.CameraMode;
 		PosX = info.Position.x; PosY = info.Position.y; PosZ = info.Position.z;
 		RotW = info.Rotation.w; RotX = info.Rotation.x; RotY = info.Rotation.y; RotZ = info.Rotation.z;
 		IsOrthographic = info.IsOrthographic;
@@ -45,6 +46,7 @@ public class LHCameraInfo_ToSave {
 	}
 
 	public void CopyTo(ref LHCameraInfo info) {
+		info.CameraMode = CameraMode;
 		info.Position.x = PosX; info.Position.y = PosY; info.Position.z = PosZ;
 		info.Rotation.w = RotW; info.Rotation.x = RotX; info.Rotation.y = RotY; info.Rotation.z = RotZ;
 		info.IsOrthographic = IsOrthographic;

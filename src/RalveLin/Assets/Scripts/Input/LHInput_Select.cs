@@ -65,6 +65,7 @@ public class LHInput_Select : MonoBehaviour {
 	LHPoint2D m_CursorPos = new LHPoint2D();
 
 	bool m_IsCut = false;
+	List<LHUnit> m_CutObjects = new List<LHUnit>();
 
 	private LHUnitManager m_Unitmanager;
 	private LHPickingPlane m_PickingPlane;
@@ -118,6 +119,7 @@ public class LHInput_Select : MonoBehaviour {
 			if (m_NowFocusingUnit) {
 				m_NowFocusingUnit.SetPicking(false);
 			}
+			m_NowFocusingUnit = null;
 		}
 	}
 
@@ -329,9 +331,7 @@ public class LHInput_Select : MonoBehaviour {
 
 			Debug.Log("_nowUnit - Type : " + nowUnit.UnitInfo.UnitType + "_posX : " + _posX + "/ _posY" + _posY + "\n");
 			m_SelectedMainGridInfo[_posX, _posY] = new LHUnit.LHUnitInfo();
-			m_SelectedMainGridInfo[_posX, _posY].UnitType = nowUnit.UnitInfo.UnitType;
-			m_SelectedMainGridInfo[_posX, _posY].UnitDirection = nowUnit.UnitInfo.UnitDirection;
-			m_SelectedMainGridInfo[_posX, _posY].UnitColor = nowUnit.UnitInfo.UnitColor;
+			m_SelectedMainGridInfo[_posX, _posY].CopyFrom(nowUnit.UnitInfo);
 		}
 
 		Debug.Log("Selected MainGrid count : " + m_SelectedMainGridInfo.Length);
@@ -345,12 +345,15 @@ public class LHInput_Select : MonoBehaviour {
 			return;
 		}
 
-		CreateUnitsFromGridInfo(m_SelectedMainGridInfo, m_PickingPlane, posToPaste);
-
 		if (m_IsCut) {
+			UnSelectAll();
+			m_NowSelectedObjects.AddRange(m_CutObjects);
 			RemoveSelectedObjects();
 			UnSelectAll();
+			m_IsCut = false;
 		}
+
+		CreateUnitsFromGridInfo(m_SelectedMainGridInfo, m_PickingPlane, posToPaste);
 	}
 	
 
@@ -370,6 +373,7 @@ public class LHInput_Select : MonoBehaviour {
 
 	public void CutSelectedObject() {
 		CopySelectedUnitsInfoToClipBoard();
+		m_CutObjects = new List<LHUnit>(m_NowSelectedObjects);
 		m_IsCut = true;
 	}
 	public void CopySelectedObject() {
