@@ -189,12 +189,13 @@ public class HostSession
 		GameObject go = FindActive(name);
 		if (go == null)
 			return;
-		if (go.GetComponent<T>() == null)
+		T component = go.GetComponent<T>();
+		if (component == null)
 		{
 			Console.WriteLine(name + " has no " + typeof(T).Name);
 			return;
 		}
-		action(go.GetComponent<T>());
+		action(component);
 		Frames(1);
 	}
 
