@@ -20,7 +20,7 @@ public class LHFileManager : MonoBehaviour
 		BinaryFormatter serializer = new BinaryFormatter();
 
 		try	{
-			serializer.Serialize(fileStream, (object)objectToSave);
+			serializer.Serialize(fileStream, objectToSave);
 		}
 		catch (SerializationException serializationException) {
 			Debug.Log("Failed to serialize. Reason: " + serializationException.Message);
