@@ -236,30 +236,22 @@ public class LHGridPreFab : MonoBehaviour
 
     private bool Check_Right(LHPoint2D nowPos)
     {
-        bool colorableInfo = true;
-
-        return (CheckUnit(new LHPoint2D(nowPos.x + 1, nowPos.y)) == colorableInfo);
+        return CheckUnit(new LHPoint2D(nowPos.x + 1, nowPos.y));
     }
 
     private bool Check_Left(LHPoint2D nowPos)
     {
-        bool colorableInfo = true;
-
-        return (CheckUnit(new LHPoint2D(nowPos.x - 1, nowPos.y)) == colorableInfo);
+        return CheckUnit(new LHPoint2D(nowPos.x - 1, nowPos.y));
     }
 
     private bool Check_Top(LHPoint2D nowPos)
     {
-        bool colorableInfo = true;
-
-        return (CheckUnit(new LHPoint2D(nowPos.x, nowPos.y + 1)) == colorableInfo);
+        return CheckUnit(new LHPoint2D(nowPos.x, nowPos.y + 1));
     }
 
     private bool Check_Bottom(LHPoint2D nowPos)
     {
-        bool colorableInfo = true;
-
-        return (CheckUnit(new LHPoint2D(nowPos.x, nowPos.y - 1)) == colorableInfo);
+        return CheckUnit(new LHPoint2D(nowPos.x, nowPos.y - 1));
     }
 
 	private bool CheckUnit(LHPoint2D pos)

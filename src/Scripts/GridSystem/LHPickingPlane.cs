@@ -100,12 +100,12 @@ public class LHPickingPlane : MonoBehaviour
 
     private void CreateUnit_Internal(LHPoint2D _posInGrid, LHUnit.LHUnitInfo unitInfo)
     {
-        LHUnit retUnit = CreateUnit_MainGrid_Force(_posInGrid, unitInfo, true);
+        CreateUnit_MainGrid_Force(_posInGrid, unitInfo, true);
     }
 	
 	public void CreateUnit_GridPos(LHPoint2D posInGrid, LHUnit.LHUnitInfo unitInfo)
 	{
-		LHUnit newUnit = CreateUnitToGrid(posInGrid, unitInfo);
+		CreateUnitToGrid(posInGrid, unitInfo);
 	}
 
 	private LHUnit CreateUnitToGrid(LHPoint2D posInGrid, LHUnit.LHUnitInfo unitInfo)
