@@ -61,9 +61,9 @@ public class LHDataHandler_V3
 
 		LHDataHandler_V3	saveData = (LHDataHandler_V3)o;
 		LoadGridData_FromGridInfo(saveData.SavedGridInfo, pickingPlane);
-		LHCameraInfo lHCameraInfo = new LHCameraInfo();
-		saveData.CameraInfo.CopyTo(ref lHCameraInfo);
-		camera.SetInGameCamera(lHCameraInfo);
+		LHCameraInfo cameraInfo = new LHCameraInfo();
+		saveData.CameraInfo.CopyTo(ref cameraInfo);
+		camera.SetInGameCamera(cameraInfo);
 	}
 	
 	public void LoadFromWWW(byte[] bytes, LHPickingPlane pickingPlane, LHCamera camera)
@@ -76,9 +76,9 @@ public class LHDataHandler_V3
 
 		LHDataHandler_V3	saveData = (LHDataHandler_V3)o;
 		LoadGridData_FromGridInfo(saveData.SavedGridInfo, pickingPlane);
-		LHCameraInfo lHCameraInfo = new LHCameraInfo();
-		saveData.CameraInfo.CopyTo(ref lHCameraInfo);
-		camera.SetInGameCamera(lHCameraInfo);
+		LHCameraInfo cameraInfo = new LHCameraInfo();
+		saveData.CameraInfo.CopyTo(ref cameraInfo);
+		camera.SetInGameCamera(cameraInfo);
 	}
 
 	//Load Grid - wdungeonmaingrid
