@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LHWorldMap : MonoBehaviour 
 {
-	LHStageButton[] StageButtions;
+	LHStageButton[] StageButtons;
 	LHStageInfo[] StageInfoAll;
 
 	public bool IsActive;
@@ -16,15 +16,15 @@ public class LHWorldMap : MonoBehaviour
 	{
 		StageInfoAll = stageManager.StageInfoAll;
 
-		StageButtions = new LHStageButton[ StageInfoAll.Length + 1 ];
+		StageButtons = new LHStageButton[ StageInfoAll.Length + 1 ];
 
 		for( int i=1; i<StageInfoAll.Length; i++ )
 		{
-			StageButtions[i] = CreateStageButton();
+			StageButtons[i] = CreateStageButton();
 
-			StageButtions[i].StageInfo = StageInfoAll[i];
-			StageButtions[i].RefreshButton();
-			StageButtions[i].SetPosition(i);
+			StageButtons[i].StageInfo = StageInfoAll[i];
+			StageButtons[i].RefreshButton();
+			StageButtons[i].SetPosition(i);
 		}
 	}
 
@@ -32,8 +32,8 @@ public class LHWorldMap : MonoBehaviour
 	{
 		for( int i=1; i<StageInfoAll.Length; i++ )
 		{
-			StageButtions[i].StageInfo = StageInfoAll[i];
-			StageButtions[i].RefreshButton();
+			StageButtons[i].StageInfo = StageInfoAll[i];
+			StageButtons[i].RefreshButton();
 		}
 	}
 
@@ -65,7 +65,7 @@ public class LHWorldMap : MonoBehaviour
 
 	void RefreshStageButton( int index, LHStageInfo stageInfo )
 	{
-		StageButtions[index].StageInfo = stageInfo;
+		StageButtons[index].StageInfo = stageInfo;
 	}
 
 
