@@ -162,7 +162,9 @@ public class LHGameManager : MonoBehaviour
 
         DataHandler.LoadFromWWW(wwwFile.bytes, GridPreFab.PickingPlane, MainCamera);
 
-        yield return null; callback();        yield return null;
+        yield return null;
+        callback();
+        yield return null;
     }
     public void GoToNextStage(System.Action onLoadFinished)
     {
